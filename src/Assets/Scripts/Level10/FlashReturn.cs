@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FlashReturn : MonoBehaviour {
+	void Start () {
+		
+	}
+
+	void Update () {
+	}
+}
