@@ -1,0 +1,11 @@
+using UnityEngine;
+
+// The scenes of this build, by name.
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.Scenes["BookScene"] = BookBuilder.Build;
+        Engine.Scenes["Loading"] = LoadingBuilder.Build;
+    }
+}
