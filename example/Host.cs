@@ -144,16 +144,17 @@ public static class Host
         }
     }
 
-    // Each active object with its position, scale and sprite name.
+    // Each active object with its position, scale and sprite name (and its text, so that a question can be read).
     public static void Look()
     {
         foreach (GameObject obj in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             SpriteRenderer renderer = obj.GetComponent<SpriteRenderer>();
             UnityEngine.UI.Image image = obj.GetComponent<UnityEngine.UI.Image>();
+            UnityEngine.UI.Text text = obj.GetComponent<UnityEngine.UI.Text>();
             Sprite sprite = renderer != null ? renderer.sprite : image != null ? image.sprite : null;
             Console.WriteLine(obj.name + " position " + obj.transform.position + " scale " + obj.transform.lossyScale
-                + (sprite != null ? " sprite " + sprite.name : ""));
+                + (sprite != null ? " sprite " + sprite.name : "") + (text != null ? " text " + text.text : ""));
         }
     }
 }

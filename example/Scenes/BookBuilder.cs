@@ -12,6 +12,7 @@ public static class BookBuilder
         Book_Main book = Make.Obj("Book", 0, 0, canvas).AddComponent<Book_Main>();
         book.learnLayout = Make.Obj("LearnLayout", 0, 0, canvas);
         book.trainLayout = Make.Obj("TrainLayout", 0, 0, canvas);
+        book.trainLayout.SetActive(false);
         book.Learning = Make.Obj("Learning", 0, 0, canvas).AddComponent<Image>();
         book.Training = Make.Obj("Training", 0, 0, canvas).AddComponent<Image>();
         book.learnLock = Make.Obj("LearnLock", 0, 0, book.learnLayout);
