@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        internal readonly int id = ++nextId;
+        internal static int nextId;
+        internal int id = ++nextId;
         internal bool destroyed;
         string objectName = "";
 
@@ -214,6 +214,7 @@ namespace UnityEngine
         internal Component Copy()
         {
             Component copy = (Component)MemberwiseClone();
+            copy.id = ++nextId;
             copy.awoken = false;
             copy.started = false;
             return copy;
