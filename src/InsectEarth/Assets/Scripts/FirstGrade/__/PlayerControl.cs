@@ -184,7 +184,7 @@ public class PlayerControl : MonoBehaviour
 					roomIndex = roomCountIndex % 3;
 				} else {
 					int roomCountIndex = (int)((curPos_auto.x - 6.4)/12.8f);
-					roomIndex = 3 - (Mathf.Abs(roomCountIndex) % 3);
+					roomIndex = (3 - (Mathf.Abs(roomCountIndex) % 3)) % 3;
 				}
 				Messenger<int>.Broadcast("Msg_OpenDoor",roomIndex);
 				autoAction = AutoActionName.WalkToDoor;
