@@ -362,7 +362,7 @@ public class AnimalBehaviour : MonoBehaviour
                     _endEnable = false;
                     if (_sceneType.CompareTo("animal") == 0)
                     {
-                        CommonData.curGameName = "Ainmal_Scene";
+                        CommonData.curGameName = "Animal_Scene";
                         UnityEngine.SceneManagement.SceneManager.LoadScene("Loading");
                     }
                     else if (_sceneType.CompareTo("cloth") == 0)
