@@ -1,0 +1,58 @@
+using UnityEngine;
+
+// Farm_Scene, Garden_Scene, Shelf_Scene, Musical_Scene and Pose_Scene: FarmBehaviour's matching game. The items
+// (top row) are dragged onto their places (bottom row, in the other order); Farm_Scene's places take them as
+// triggers (Animals_Collision), the others on a plain collider (Farm_Collision).
+public static class FarmBuilder
+{
+    public static void Build(string gameDir, string sceneType, params string[] names)
+    {
+        Make.Camera();
+        Make.Audio("AudioPlayerBg");
+        FarmBehaviour game = Make.Obj("Game").AddComponent<FarmBehaviour>();
+        game.GameDir = gameDir;
+        game._sceneType = sceneType;
+        game.my_ps = Make.Particles("my_ps");
+        game.my_matched_ps = Make.Particles("my_matched_ps");
+        game.my_sing_ps = Make.Particles("my_sing_ps");
+        game.audio_game_begin = Make.Clip("game_begin");
+        game.audio_effect = Make.Clip("effect");
+        game.au_bg = Make.Clip(sceneType + "_bg", 30);
+        game.au_common_click = Make.Clip("common_click");
+        game._gameOver = Make.GameOver();
+
+        GameObject card = Make.Obj("card");
+        card.AddComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D { name = "card", width = 1, height = 1 }, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+        Make.Particles("card_effect", card);
+
+        AudioClip matched = Make.Clip("common_matched");
+        game.arrItem = new GameObject[names.Length];
+        game.arrItem_1 = new GameObject[names.Length];
+        game.arrAudio = new AudioClip[names.Length];
+        game.arrAudioChinese = new AudioClip[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            GameObject item = Make.Body(names[i], -5 + 5 * i, 2.5f);
+            Make.Particles("touch_effect", item).transform.localPosition = Vector3.zero;
+            GameObject place = Make.Obj(names[i] + "_1", 5 - 5 * i, -2.5f);
+            BoxCollider2D box = Make.Box(place);
+            if (sceneType == "farm")
+            {
+                box.isTrigger = true;
+                Animals_Collision match = place.AddComponent<Animals_Collision>();
+                match.gbItem = item;
+                match.au_common_matched = matched;
+            }
+            else
+            {
+                Farm_Collision match = place.AddComponent<Farm_Collision>();
+                match.gbItem = item;
+                match.au_common_matched = matched;
+            }
+            game.arrItem[i] = item;
+            game.arrItem_1[i] = place;
+            game.arrAudio[i] = Make.Clip(names[i]);
+            game.arrAudioChinese[i] = Make.Clip(names[i] + "_cn");
+        }
+    }
+}
