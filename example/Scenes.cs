@@ -7,5 +7,6 @@ public static class Scenes
     {
         Engine.Scenes["BookScene"] = BookBuilder.Build;
         Engine.Scenes["Loading"] = LoadingBuilder.Build;
+        Engine.Scenes["Family_Animals"] = FamilyAnimalsBuilder.Build;
     }
 }
