@@ -19,5 +19,6 @@ public static class Scenes
         Engine.Scenes["Animal_Scene_2"] = () => AnimalBuilder.Build("Animal_3", "animal", "monkey", "panda", "bear");
         Engine.Scenes["cloth"] = () => AnimalBuilder.Build("cloth", "cloth", "hat", "shirt", "shoes");
         Engine.Scenes["Frog_Scene"] = FrogBuilder.Build;
+        Engine.Scenes["Family_Animals"] = FamilyAnimalsBuilder.Build;
     }
 }
