@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The matching games: FarmBehaviour's scenes (FarmBuilder) and AnimalBehaviour's (AnimalBuilder).
+// The matching games: FarmBehaviour's scenes and AnimalBehaviour's (MatchingBuilder).
 public class FarmTests : GameTest
 {
     // Drags the shown item onto its place: the one active item still on a body (a matched one has lost it).

@@ -1,15 +1,16 @@
 using UnityEngine;
 
-// Farm_Scene, Garden_Scene, Shelf_Scene, Musical_Scene and Pose_Scene: FarmBehaviour's matching game. The items
-// (top row) are dragged onto their places (bottom row, in the other order); Farm_Scene's places take them as
-// triggers (Animals_Collision), the others on a plain collider (Farm_Collision).
-public static class FarmBuilder
+// The matching games: FarmBehaviour's (Farm_Scene, Garden_Scene, Shelf_Scene, Musical_Scene, Pose_Scene) and
+// AnimalBehaviour's (Animal_Scene, Animal_Scene_1, Animal_Scene_2, cloth), which have the same inspector fields.
+// The items (top row) are dragged onto their places (bottom row, in the other order); trigger places take them with
+// Animals_Collision (Farm_Scene and the AnimalBehaviour scenes), plain ones with Farm_Collision (the others).
+public static class MatchingBuilder
 {
-    public static void Build(string gameDir, string sceneType, params string[] names)
+    public static void Build<T>(string gameDir, string sceneType, bool triggers, params string[] names) where T : MonoBehaviour
     {
         Make.Camera();
         Make.Audio("AudioPlayerBg");
-        FarmBehaviour game = Make.Obj("Game").AddComponent<FarmBehaviour>();
+        dynamic game = Make.Obj("Game").AddComponent<T>();
         game.GameDir = gameDir;
         game._sceneType = sceneType;
         game.my_ps = Make.Particles("my_ps");
@@ -35,10 +36,9 @@ public static class FarmBuilder
             GameObject item = Make.Body(names[i], -5 + 5 * i, 2.5f);
             Make.Particles("touch_effect", item).transform.localPosition = Vector3.zero;
             GameObject place = Make.Obj(names[i] + "_1", 5 - 5 * i, -2.5f);
-            BoxCollider2D box = Make.Box(place);
-            if (sceneType == "farm")
+            Make.Box(place).isTrigger = triggers;
+            if (triggers)
             {
-                box.isTrigger = true;
                 Animals_Collision match = place.AddComponent<Animals_Collision>();
                 match.gbItem = item;
                 match.au_common_matched = matched;
