@@ -50,7 +50,7 @@ public class LeLe_Nums_Game : MonoBehaviour
 
     // Use this for initialization
     void Start () {
-        Messenger<GameObject,DragonBones.UnityArmatureComponent>.AddListener("fish_get", fishGet);
+        Messenger<FishObject>.AddListener("fish_get", fish => fishGet(fish.getFish(), fish.getFish().transform.Find("fish").GetComponent<UnityArmatureComponent>()));
 
         pathList = new List<Vector3[]>();
 
