@@ -7,5 +7,7 @@ public static class Scenes
     {
         Engine.Scenes["BookScene"] = BookBuilder.Build;
         Engine.Scenes["Loading"] = LoadingBuilder.Build;
+        Engine.Scenes["Fish_Scene"] = () => FishBuilder.Build(false);
+        Engine.Scenes["LeLe_Nums_Game"] = () => FishBuilder.Build(true);
     }
 }
