@@ -20,5 +20,7 @@ public static class Scenes
         Engine.Scenes["cloth"] = () => MatchingBuilder.Build<AnimalBehaviour>("cloth", "cloth", true, "hat", "shirt", "shoes");
         Engine.Scenes["Frog_Scene"] = FrogBuilder.Build;
         Engine.Scenes["Family_Animals"] = FamilyAnimalsBuilder.Build;
+        Engine.Scenes["Fish_Scene"] = () => FishBuilder.Build(false);
+        Engine.Scenes["LeLe_Nums_Game"] = () => FishBuilder.Build(true);
     }
 }
