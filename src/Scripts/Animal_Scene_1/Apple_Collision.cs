@@ -33,7 +33,7 @@ public class Apple_Collision : MonoBehaviour {
 				_rigidBodyFruit = (_fruit_1.GetComponent("Rigidbody2D")) as Rigidbody2D; 
 				_rigidBodyFruit.gravityScale = 0;
 				iTween.MoveTo(_fruit, _fruit_1.transform.position, 1.0f);
-				Messenger<bool>.Broadcast("fruit_matched",true);
+				Messenger<int>.Broadcast("fruit_matched",Fruit_Game.APPLE);
 		}
 	}
 
