@@ -7,5 +7,6 @@ public static class Scenes
     {
         Engine.Scenes["BookScene"] = BookBuilder.Build;
         Engine.Scenes["Loading"] = LoadingBuilder.Build;
+        Engine.Scenes["Fruit_Scene"] = FruitBuilder.Build;
     }
 }
