@@ -22,5 +22,6 @@ public static class Scenes
         Engine.Scenes["Family_Animals"] = FamilyAnimalsBuilder.Build;
         Engine.Scenes["Fish_Scene"] = () => FishBuilder.Build(false);
         Engine.Scenes["LeLe_Nums_Game"] = () => FishBuilder.Build(true);
+        Engine.Scenes["Fruit_Scene"] = FruitBuilder.Build;
     }
 }
