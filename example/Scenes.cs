@@ -7,5 +7,6 @@ public static class Scenes
     {
         Engine.Scenes["BookScene"] = BookBuilder.Build;
         Engine.Scenes["Loading"] = LoadingBuilder.Build;
+        Engine.Scenes["Game_Cat_PieceCut"] = PiecesBuilder.Build;
     }
 }
