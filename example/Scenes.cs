@@ -23,5 +23,6 @@ public static class Scenes
         Engine.Scenes["Fish_Scene"] = () => FishBuilder.Build(false);
         Engine.Scenes["LeLe_Nums_Game"] = () => FishBuilder.Build(true);
         Engine.Scenes["Fruit_Scene"] = FruitBuilder.Build;
+        Engine.Scenes["Game_Cat_PieceCut"] = PiecesBuilder.Build;
     }
 }
