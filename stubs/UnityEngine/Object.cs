@@ -57,11 +57,6 @@ namespace UnityEngine
         {
             return id;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public sealed class GameObject : Object

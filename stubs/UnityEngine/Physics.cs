@@ -136,11 +136,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
     }
 
     public struct RaycastHit2D
@@ -268,7 +263,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
     public static class Physics
@@ -296,7 +290,7 @@ namespace UnityEngine
                 if (hit && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = box, distance = near };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;

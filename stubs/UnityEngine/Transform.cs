@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Transform with a real hierarchy, and RectTransform.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +9,7 @@ namespace UnityEngine
         Self
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
@@ -40,11 +39,6 @@ namespace UnityEngine
                 rotation = rot;
                 localScale = value == null ? scale : Divide(scale, value.lossyScale);
             }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public Vector3 position
@@ -87,16 +81,6 @@ namespace UnityEngine
             {
                 value.children.Add(this);
             }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         // A direct child of that name, active or not.
