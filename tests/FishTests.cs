@@ -57,6 +57,7 @@ public class FishTests : GameTest
         Assert.Equal(Vector3.zero, Find("fish_card").localScale);
         Assert.Equal(Vector3.zero, Find("Crab").localScale);
         Assert.True(CommonData.isFishingEnable);
+        Assert.Equal(Quaternion.identity, Find("nums_fish_hook").rotation);
     }
 
     [Fact]
@@ -72,6 +73,7 @@ public class FishTests : GameTest
         Assert.Equal("2", Playing("tong"));
         Assert.Equal(Vector3.one, Find("fish_card").localScale);
         Assert.True(GameObject.Find("fish_card_effect").GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal(Quaternion.identity, Find("nums_fish_hook").rotation);
     }
 
     // The catch leaves fishing off, so the fish ignores the tap; with fishing on, the game tells the fish to wait.

@@ -18,7 +18,7 @@ public static class FirstGradeBuilder
         Texture[] textures = new Texture[16];
         for (int i = 0; i < textures.Length; i++)
         {
-            textures[i] = new Texture2D { name = "level" + (i + 1) };
+            textures[i] = new Texture2D(1, 1) { name = "level" + (i + 1) };
         }
         for (int i = 0; i < 3; i++)
         {

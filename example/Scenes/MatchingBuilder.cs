@@ -23,7 +23,7 @@ public static class MatchingBuilder
         game._gameOver = Make.GameOver();
 
         GameObject card = Make.Obj("card");
-        card.AddComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D { name = "card", width = 1, height = 1 }, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+        card.AddComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(1, 1) { name = "card" }, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
         Make.Particles("card_effect", card);
 
         AudioClip matched = Make.Clip("common_matched");

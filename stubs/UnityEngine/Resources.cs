@@ -111,7 +111,7 @@ namespace UnityEngine
                     {
                         stream.ReadExactly(head, 0, 24);
                     }
-                    return new Texture2D { name = name, width = BigEndian(head, 16), height = BigEndian(head, 20) };
+                    return new Texture2D(BigEndian(head, 16), BigEndian(head, 20)) { name = name };
                 });
             }
             if (ext == ".wav" && type.IsAssignableFrom(typeof(AudioClip)))

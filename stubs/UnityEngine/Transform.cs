@@ -13,17 +13,10 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
-        Quaternion localRot = Quaternion.identity;
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-
-        // A zero quaternion counts as identity.
-        public Quaternion localRotation
-        {
-            get { return localRot; }
-            set { localRot = value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0 ? Quaternion.identity : value; }
-        }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
 
         // Setting the parent keeps the world position, rotation and scale.
         public Transform parent

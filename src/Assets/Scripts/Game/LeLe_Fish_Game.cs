@@ -244,7 +244,7 @@ public class LeLe_Fish_Game : MonoBehaviour {
 
         yield return new WaitForSeconds(0.1f);
         fish_hook.transform.position = hookPosition;
-        fish_hook.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        fish_hook.transform.rotation = Quaternion.identity;
         fish_hook.transform.localScale = Vector3.zero;
         StartCoroutine(line_move_to_hook(_fish));
     }

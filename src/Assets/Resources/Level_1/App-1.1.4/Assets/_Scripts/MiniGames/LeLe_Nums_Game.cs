@@ -200,7 +200,7 @@ public class LeLe_Nums_Game : MonoBehaviour
         Jalrorio_RotateAround.RotateAround(_fish, _fish.transform.Find("fish_point").gameObject.transform.position, hook_angles-90, 0.1f);
         yield return new WaitForSeconds(0.1f);
         fish_hook.transform.position = hookPosition;
-        fish_hook.transform.rotation = new Quaternion(0,0,0,0);
+        fish_hook.transform.rotation = Quaternion.identity;
         fish_hook.transform.localScale = Vector3.zero;
         StartCoroutine(line_move_to_hook(_fish));
     }
