@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Diagnostics;
 using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 
@@ -474,7 +473,7 @@ public class Fruit_Game : MonoBehaviour {
 		}
 
 		if (isTouched) {
-			Vector2 position = (Vector2)UnityEngine.Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			Vector2 position = UnityEngine.Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			RaycastHit2D hit = Physics2D.Raycast (position, Vector2.zero);
 			if (hit.collider != null) {
 				if (hit.collider.gameObject.name == "apple" && !_appleEnable) {
@@ -598,7 +597,7 @@ public class Fruit_Game : MonoBehaviour {
 		}
 
 		if (_endEnable && isMouseDown) {
-			Vector2 position = (Vector2)UnityEngine.Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			Vector2 position = UnityEngine.Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			RaycastHit2D hit = Physics2D.Raycast (position, Vector2.zero);
 			if (hit.collider != null) {
 				if (hit.collider.gameObject.name == "game_next") {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.IO.Compression;
 
 public class ResourcesUtil{
     public static T Load<T>(string path)
@@ -12,9 +11,7 @@ public class ResourcesUtil{
         }
 
 
-        T obj = Resources.Load<T>(path);
-
-        return obj;
+        return Resources.Load<T>(path);
 
     }
 

@@ -157,9 +157,6 @@ public class LeLe_Fish_Game : MonoBehaviour {
 
             if (_fish.getDirection() == 0)
             {
-
-                _fish.getFish().transform.Find("fish").GetComponent<UnityArmatureComponent>();
-
                 AudioSource.PlayClipAtPoint(au_fish_touched, new Vector3(0, 0, -10), 1f);
                 _fish_o.animation.Play("2");
             }

@@ -96,8 +96,6 @@ public class Book_Main : MonoBehaviour {
 	}
 
 	public void Train_Click(){
-		int isCollect = PlayerPrefs.GetInt("LearnType",1);
-
 		Learning.sprite = ResourcesUtil.Load<Sprite>("book/btn_learn_untouched.png");
 		Training.sprite = ResourcesUtil.Load<Sprite>("book/btn_train.png");
 		learnLayout.SetActive(false);
@@ -420,7 +418,7 @@ public class Book_Main : MonoBehaviour {
 		GameObject parentObj	= GameObject.Find("BookCanvas");
 
 		GameObject messageObj	= Resources.Load<GameObject>("prefabs/ParentalgateUI");
-		GameObject newObj 		= GameObject.Instantiate(messageObj) as GameObject;
+		GameObject newObj 		= GameObject.Instantiate(messageObj);
 
 		newObj.transform.parent = parentObj.transform;
 		newObj.transform.localScale = Vector3.one;
@@ -429,10 +427,10 @@ public class Book_Main : MonoBehaviour {
 		ParentalgateBehaviour behaviour	= newObj.GetComponent<ParentalgateBehaviour>();
 		behaviour.ShowParentalgate(delegate {
 			//使用Resources load设置界面
-			GameObject panelObj = Resources.Load<GameObject>("Prefabs/setting/Setting") as GameObject;
+			GameObject panelObj = Resources.Load<GameObject>("Prefabs/setting/Setting");
 
 			//创建设置页面
-			GameObject go = GameObject.Instantiate(panelObj) as GameObject;
+			GameObject go = GameObject.Instantiate(panelObj);
 			go.transform.parent = parentObj.transform;
 			
 			RectTransform rt = go.GetComponent<RectTransform>();
@@ -447,7 +445,7 @@ public class Book_Main : MonoBehaviour {
 			GameObject parentObj = GameObject.Find("BookCanvas");
 			
 			GameObject messageObj = Resources.Load<GameObject>("prefabs/ParentalgateUI");
-			GameObject newObj = GameObject.Instantiate(messageObj) as GameObject;
+			GameObject newObj = GameObject.Instantiate(messageObj);
 			
 			newObj.transform.parent = parentObj.transform;
 			newObj.transform.localScale = Vector3.one;
@@ -466,7 +464,7 @@ public class Book_Main : MonoBehaviour {
 			GameObject parentObj= GameObject.Find("BookCanvas");
 			
 			GameObject messageObj = Resources.Load<GameObject>("prefabs/PanelMessage");
-			GameObject newObj = GameObject.Instantiate(messageObj) as GameObject;
+			GameObject newObj = GameObject.Instantiate(messageObj);
 			
 			newObj.transform.parent = parentObj.transform;
 			newObj.transform.localScale = Vector3.one;
@@ -477,11 +475,9 @@ public class Book_Main : MonoBehaviour {
 	}
 
 	bool CheckQQInstall(){
-		bool isInstall = true;
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		isInstall = jo.Call<bool>("isQQClientAvailable");
-		return isInstall;
+		return jo.Call<bool>("isQQClientAvailable");
 	}
 
 	void ShowPrivacy(){
@@ -492,10 +488,10 @@ public class Book_Main : MonoBehaviour {
 		}
 
 		//使用Resources load弹窗
-		GameObject panelObj = Resources.Load<GameObject>("prefabs/main/PanelPrivacy") as GameObject;
+		GameObject panelObj = Resources.Load<GameObject>("prefabs/main/PanelPrivacy");
 		
 		//创建在窗口弹窗
-		GameObject go = GameObject.Instantiate(panelObj) as GameObject;
+		GameObject go = GameObject.Instantiate(panelObj);
 		go.transform.parent = GameObject.Find("BookCanvas").transform;
 		RectTransform rt = go.GetComponent<RectTransform>();
 		rt.offsetMin = new Vector2(0,0);
