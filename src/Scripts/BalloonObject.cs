@@ -106,7 +106,7 @@ public class BalloonObject : MonoBehaviour
 
 		_gift = _balloonObject.transform.Find ("Gift").GetComponent<UnityArmatureComponent> ();
 		_balloon = _balloonObject.transform.Find (_balloonName).GetComponent<UnityArmatureComponent> ();
-		_balloon.AddEventListener("complete",balloonAnimationEventHandler);
+		_balloon.AddEventListener(EventObject.COMPLETE,balloonAnimationEventHandler);
 
 
 

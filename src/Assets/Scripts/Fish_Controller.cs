@@ -72,7 +72,7 @@ public class Fish_Controller : MonoBehaviour {
 		pathIndex = Random.Range (0, 6);
 		_fish_object.transform.position = pathListReserve [pathIndex] [0];
 
-		int _delayTime = Random.Range (1, WUZHEI);
+		int _delayTime = Random.Range (1, 10);
 		yield return new WaitForSeconds (_delayTime);
 
 		_touchEnable = true;
@@ -101,7 +101,7 @@ public class Fish_Controller : MonoBehaviour {
 		pathIndex = Random.Range (0, 6);
 		_fish_object.transform.position = pathList [pathIndex] [0];
 		
-		int _delayTime = Random.Range (1, WUZHEI);
+		int _delayTime = Random.Range (1, 10);
 		yield return new WaitForSeconds (_delayTime);
 
 		Hashtable args = new Hashtable ();

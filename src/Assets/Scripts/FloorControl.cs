@@ -28,7 +28,7 @@ public class FloorControl : MonoBehaviour {
 		textureNum = arrTexture.Length;
 
 		// 初始化时期被动物展示门遮住的动物
-		int textureIndex = (int)((transform.position.x + 6.4) / 12.8f);
+		int textureIndex = (int)((transform.position.x + 6.4) / WIDTH);
 
 		SetThumb (textureIndex);
  	}
@@ -72,7 +72,7 @@ public class FloorControl : MonoBehaviour {
 			int textureIndex = 0;
 		
 			if (self_pos.x < 0) {
-				int self_x = (int) ((self_pos.x - 6.4) / 12.8f);
+				int self_x = (int) ((self_pos.x - 6.4) / WIDTH);
 
 				self_x = Mathf.Abs (self_x);
 
@@ -84,7 +84,7 @@ public class FloorControl : MonoBehaviour {
 				
 				textureIndex = textureNum - self_y;
 			} else {
-				textureIndex = (int) ((self_pos.x + 6.4) / 12.8f % textureNum);
+				textureIndex = (int) ((self_pos.x + 6.4) / WIDTH % textureNum);
 			}
 
 			SetThumb (textureIndex);

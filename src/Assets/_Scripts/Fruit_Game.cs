@@ -637,18 +637,18 @@ public class Fruit_Game : MonoBehaviour {
 		string name = fruitList_1 [_chooseTmpNum].name;
 		Dictionary<string, int> dict = new Dictionary<string, int>(12)
 		{
-			{APPLENAME, 0},
-			{PEARNAME, 1},
-			{BANANANAME, 2},
-			{ORANGENAME, 3},
-			{GRAPENAME, 4},
-			{MANGONAME, 5},
-			{CHERRYNAME, 6},
-			{PEACHNAME, 7},
-			{WATERMELONNAME, 8},
-			{STRAWBERRYNAME, 9},
-			{PINEAPPLENAME, 10},
-			{CARAMBOLANAME, 11}
+			{APPLENAME, APPLE},
+			{PEARNAME, PEAR},
+			{BANANANAME, BANANA},
+			{ORANGENAME, ORANGE},
+			{GRAPENAME, GRAPE},
+			{MANGONAME, MANGO},
+			{CHERRYNAME, CHERRY},
+			{PEACHNAME, PEACH},
+			{WATERMELONNAME, WATERMELON},
+			{STRAWBERRYNAME, STRAWBERRY},
+			{PINEAPPLENAME, PINEAPPLE},
+			{CARAMBOLANAME, CARAMBOLA}
 		};
 		int type = -1;
 		if (name != null && dict.TryGetValue(name, out type)) {
@@ -737,18 +737,18 @@ public class Fruit_Game : MonoBehaviour {
 		string name = fruitList_1 [_chooseTmpNum].name;
 		Dictionary<string, int> dict = new Dictionary<string, int>(12)
 		{
-			{APPLENAME, 0},
-			{PEARNAME, 1},
-			{BANANANAME, 2},
-			{ORANGENAME, 3},
-			{GRAPENAME, 4},
-			{MANGONAME, 5},
-			{CHERRYNAME, 6},
-			{PEACHNAME, 7},
-			{WATERMELONNAME, 8},
-			{STRAWBERRYNAME, 9},
-			{PINEAPPLENAME, 10},
-			{CARAMBOLANAME, 11}
+			{APPLENAME, APPLE},
+			{PEARNAME, PEAR},
+			{BANANANAME, BANANA},
+			{ORANGENAME, ORANGE},
+			{GRAPENAME, GRAPE},
+			{MANGONAME, MANGO},
+			{CHERRYNAME, CHERRY},
+			{PEACHNAME, PEACH},
+			{WATERMELONNAME, WATERMELON},
+			{STRAWBERRYNAME, STRAWBERRY},
+			{PINEAPPLENAME, PINEAPPLE},
+			{CARAMBOLANAME, CARAMBOLA}
 		};
 
 		int type = -1;

@@ -305,61 +305,61 @@ public class LeLe_Fish_Game : MonoBehaviour {
         fish_card.transform.localScale = Vector3.zero;
         switch (_fishType)
         {
-            case 1:
+            case Fish_Controller.BANDIANYU:
                 m_bt_spotfish_finished = true;
                 iTween.ScaleTo(m_bt_spotfish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/SpotFish_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 5:
+            case Fish_Controller.HAIMA:
                 m_bt_hippocampus_finished = true;
                 iTween.ScaleTo(m_bt_hippocampus, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Hippocampus_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 3:
+            case Fish_Controller.PANGXIE:
                 m_bt_crab_finished = true;
                 iTween.ScaleTo(m_bt_crab, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Crab_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 6:
+            case Fish_Controller.HAIXING:
                 m_bt_startfish_finished = true;
                 iTween.ScaleTo(m_bt_startfish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Starfish_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 7:
+            case Fish_Controller.REDAIYU:
                 m_bt_tropicalfish_finished = true;
                 iTween.ScaleTo(m_bt_tropicalfish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/TropicalFish_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 4:
+            case Fish_Controller.MANYU:
                 m_bt_eel_finished = true;
                 iTween.ScaleTo(m_bt_eel, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Eel_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 8:
+            case Fish_Controller.SHUIMU:
                 m_bt_jellyfish_finished = true;
                 iTween.ScaleTo(m_bt_jellyfish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Jellyfish_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 9:
+            case Fish_Controller.TUNYU:
                 m_bt_filefish_finished = true;
                 iTween.ScaleTo(m_bt_filefish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Filefish_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 10:
+            case Fish_Controller.WUZHEI:
                 m_bt_squid_finished = true;
                 iTween.ScaleTo(m_bt_squid, new Vector3(0.8f, 0.8f, 1.0f), 3f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/squid_1");
                 SpriteRender.sprite = texture2ds;
                 break;
-            case 2:
+            case Fish_Controller.XIAOCHOUYU:
                 m_bt_clownfish_finished = true;
                 iTween.ScaleTo(m_bt_clownfish, new Vector3(0.8f, 0.8f, 1.0f), 5f);
                 texture2ds = Resources.Load<Sprite>("Nums/picture/Clownfish_1");
@@ -380,70 +380,70 @@ public class LeLe_Fish_Game : MonoBehaviour {
     {
         switch(_fishType)
         {
-            case 1:
+            case Fish_Controller.BANDIANYU:
                 AudioSource.PlayClipAtPoint(au_spotfish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_spotfish.length);
                 AudioSource.PlayClipAtPoint(au_spotfish_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_spotfish_english.length);
                 break;
 
-            case 5:
+            case Fish_Controller.HAIMA:
                 AudioSource.PlayClipAtPoint(au_hippocampus, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_hippocampus.length);
                 AudioSource.PlayClipAtPoint(au_hippocampus_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_hippocampus_english.length);
                 break;
 
-            case 3:
+            case Fish_Controller.PANGXIE:
                 AudioSource.PlayClipAtPoint(au_crab, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_crab.length);
                 AudioSource.PlayClipAtPoint(au_crab_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_crab_english.length);
                 break;
 
-            case 6:
+            case Fish_Controller.HAIXING:
                 AudioSource.PlayClipAtPoint(au_startfish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_startfish.length);
                 AudioSource.PlayClipAtPoint(au_startfish_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_startfish_english.length);
                 break;
 
-            case 7:
+            case Fish_Controller.REDAIYU:
                 AudioSource.PlayClipAtPoint(au_tropicalfish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_tropicalfish.length);
                 AudioSource.PlayClipAtPoint(au_tropicalfish_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_tropicalfish_english.length);
                 break;
 
-            case 4:
+            case Fish_Controller.MANYU:
                 AudioSource.PlayClipAtPoint(au_eel, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_eel.length);
                 AudioSource.PlayClipAtPoint(au_eel_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_eel_english.length);
                 break;
 
-            case 8:
+            case Fish_Controller.SHUIMU:
                 AudioSource.PlayClipAtPoint(au_jellyfish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_jellyfish.length);
                 AudioSource.PlayClipAtPoint(au_jellyfish_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_jellyfish_english.length);
                 break;
 
-            case 9:
+            case Fish_Controller.TUNYU:
                 AudioSource.PlayClipAtPoint(au_filefish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_filefish.length);
                 AudioSource.PlayClipAtPoint(au_filefish_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_filefish_english.length);
                 break;
 
-            case 10:
+            case Fish_Controller.WUZHEI:
                 AudioSource.PlayClipAtPoint(au_squid, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_squid.length);
                 AudioSource.PlayClipAtPoint(au_squid_english, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_squid_english.length);
                 break;
 
-            case 2:
+            case Fish_Controller.XIAOCHOUYU:
                 AudioSource.PlayClipAtPoint(au_clownfish, new Vector3(0, 0, -10), 1f);
                 yield return new WaitForSeconds(au_clownfish.length);
                 AudioSource.PlayClipAtPoint(au_clownfish_english, new Vector3(0, 0, -10), 1f);

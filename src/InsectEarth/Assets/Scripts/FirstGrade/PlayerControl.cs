@@ -180,11 +180,11 @@ public class PlayerControl : MonoBehaviour
 				//根据当前角色的X坐标算出当前处在的room，前区间是负数，后区间是正数
 				int roomIndex;
 				if (curPos_auto.x >= 0) {
-					int roomCountIndex = (int)((curPos_auto.x + 6.4)/12.8f);
-					roomIndex = roomCountIndex % 3;
+					int roomCountIndex = (int)((curPos_auto.x + 6.4)/FloorControl.WIDTH);
+					roomIndex = roomCountIndex % FloorControl.MODEL_NUM;
 				} else {
-					int roomCountIndex = (int)((curPos_auto.x - 6.4)/12.8f);
-					roomIndex = (3 - (Mathf.Abs(roomCountIndex) % 3)) % 3;
+					int roomCountIndex = (int)((curPos_auto.x - 6.4)/FloorControl.WIDTH);
+					roomIndex = (FloorControl.MODEL_NUM - (Mathf.Abs(roomCountIndex) % FloorControl.MODEL_NUM)) % FloorControl.MODEL_NUM;
 				}
 				Messenger<int>.Broadcast("Msg_OpenDoor",roomIndex);
 				autoAction = AutoActionName.WalkToDoor;
@@ -321,7 +321,7 @@ public class PlayerControl : MonoBehaviour
 		
 		Vector3 curPos = transform.position;
 		if (curPos.x < 0) {
-			int roomCountIndex = (int)((curPos.x - 6.4)/12.8f);
+			int roomCountIndex = (int)((curPos.x - 6.4)/FloorControl.WIDTH);
 			roomCountIndex = Mathf.Abs(roomCountIndex);
 			int roomCountIndexMode;
 			if (roomCountIndex >= levelCount) {
@@ -331,7 +331,7 @@ public class PlayerControl : MonoBehaviour
 			}
 			roomIndex = levelCount - roomCountIndexMode;
 		} else {
-			roomIndex = (int)((curPos.x + 6.4)/12.8f) % levelCount;
+			roomIndex = (int)((curPos.x + 6.4)/FloorControl.WIDTH) % levelCount;
 		}
 
 		if (roomIndex == 0) {
