@@ -563,10 +563,7 @@ public class BalloonObject : MonoBehaviour
 
     }
 
-    private
-
-    void Update()
-
+    private void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {

@@ -583,8 +583,8 @@ public class Frog_Game : MonoBehaviour
 
             if (Physics2D.Raycast(pos, Vector2.zero).collider != null)
             {
-                string boot = Physics2D.Raycast(pos, Vector2.zero).collider.gameObject.name;
-                if (boot == "lotus_1" && !lotus_1_finished)
+                string hitName = Physics2D.Raycast(pos, Vector2.zero).collider.gameObject.name;
+                if (hitName == "lotus_1" && !lotus_1_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -592,7 +592,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_2" && !lotus_2_finished)
+                else if (hitName == "lotus_2" && !lotus_2_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -600,7 +600,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_3" && !lotus_3_finished)
+                else if (hitName == "lotus_3" && !lotus_3_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -608,7 +608,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_4" && !lotus_4_finished)
+                else if (hitName == "lotus_4" && !lotus_4_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -616,7 +616,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_5" && !lotus_5_finished)
+                else if (hitName == "lotus_5" && !lotus_5_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -624,7 +624,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_6" && !lotus_6_finished)
+                else if (hitName == "lotus_6" && !lotus_6_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -632,7 +632,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_7" && !lotus_7_finished)
+                else if (hitName == "lotus_7" && !lotus_7_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -640,7 +640,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_8" && !lotus_8_finished)
+                else if (hitName == "lotus_8" && !lotus_8_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -648,7 +648,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_9" && !lotus_9_finished)
+                else if (hitName == "lotus_9" && !lotus_9_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -656,7 +656,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_10" && !lotus_10_finished)
+                else if (hitName == "lotus_10" && !lotus_10_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -664,7 +664,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_11" && !lotus_11_finished)
+                else if (hitName == "lotus_11" && !lotus_11_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -672,7 +672,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_12" && !lotus_12_finished)
+                else if (hitName == "lotus_12" && !lotus_12_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -680,7 +680,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_13" && !lotus_13_finished)
+                else if (hitName == "lotus_13" && !lotus_13_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -688,7 +688,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_14" && !lotus_14_finished)
+                else if (hitName == "lotus_14" && !lotus_14_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -696,7 +696,7 @@ public class Frog_Game : MonoBehaviour
                     lotus_ps = lotus_List[finishedLevel].transform.Find("touch_effect").gameObject.GetComponent<ParticleSystem>();
                     lotus_ps.Play();
                 }
-                else if (boot == "lotus_15" && !lotus_15_finished)
+                else if (hitName == "lotus_15" && !lotus_15_finished)
                 {
                     isTouched = false;
                     MoveObject = lotus_List[finishedLevel];
@@ -714,8 +714,8 @@ public class Frog_Game : MonoBehaviour
             {
                 if (lastMousePosition != Vector3.zero)
                 {
-                    Vector3 moveDelat = Camera.main.ScreenToWorldPoint(Input.mousePosition) - lastMousePosition;
-                    MoveObject.transform.position += moveDelat;
+                    Vector3 moveDelta = Camera.main.ScreenToWorldPoint(Input.mousePosition) - lastMousePosition;
+                    MoveObject.transform.position += moveDelta;
                 }
             }
             else
@@ -739,14 +739,14 @@ public class Frog_Game : MonoBehaviour
 
             if (Physics2D.Raycast(pos, Vector2.zero).collider != null)
             {
-                string boot = Physics2D.Raycast(pos, Vector2.zero).collider.gameObject.name;
-                if (boot == "game_next")
+                string hitName = Physics2D.Raycast(pos, Vector2.zero).collider.gameObject.name;
+                if (hitName == "game_next")
                 {
                     _endEnable = false;
                     CommonData.curGameName = "Fish_Scene";
                     UnityEngine.SceneManagement.SceneManager.LoadScene("Loading");
                 }
-                else if (boot == "game_replay")
+                else if (hitName == "game_replay")
                 {
                     _endEnable = false;
                     CommonData.curGameName = "Frog_Scene";

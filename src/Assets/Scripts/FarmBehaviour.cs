@@ -279,8 +279,8 @@ public class FarmBehaviour : MonoBehaviour {
 		if (isMouseDown && animalMove != null) {
 			if (_lastMoveName == animalMove.name) {
 				if (lastMousePosition != Vector3.zero) {
-					Vector3 mousePosition = Camera.main.ScreenToWorldPoint (Input.mousePosition) - lastMousePosition;
-					animalMove.transform.position += mousePosition;
+					Vector3 offset = Camera.main.ScreenToWorldPoint (Input.mousePosition) - lastMousePosition;
+					animalMove.transform.position += offset;
 				}
 			} else {
 				_lastMoveName = animalMove.name;

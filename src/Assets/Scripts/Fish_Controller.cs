@@ -8,7 +8,7 @@ public class Fish_Controller : MonoBehaviour {
 
 	GameObject _fish_object;
 	List<Vector3[]> pathList;
-	List<Vector3[]> pathListReserve;
+	List<Vector3[]> pathListReversed;
 	UnityArmatureComponent _fish;
 	int _direction;
 	public string _name;
@@ -38,7 +38,7 @@ public class Fish_Controller : MonoBehaviour {
 		_touchEnable = false;
 
 		pathList = new List<Vector3[]>();
-		pathListReserve = new List<Vector3[]>();
+		pathListReversed = new List<Vector3[]>();
 
 		_fish_object = this.transform.gameObject;
 		_fish = this.transform.Find ("fish").GetComponent<UnityArmatureComponent> ();
@@ -56,11 +56,11 @@ public class Fish_Controller : MonoBehaviour {
 
 	void initPath() {
 		pathList.Clear ();
-		pathListReserve.Clear ();
+		pathListReversed.Clear ();
 
 		for (int i = 1; i < 9; i ++) {
 			string _pathName = "fish_path_" + i;
-			pathListReserve.Add (iTweenPath.GetPathReversed (_pathName));
+			pathListReversed.Add (iTweenPath.GetPathReversed (_pathName));
 			pathList.Add (iTweenPath.GetPath (_pathName));
 		}
 	}
@@ -70,7 +70,7 @@ public class Fish_Controller : MonoBehaviour {
 		_fishNode.setDirection (0);
 
 		pathIndex = Random.Range (0, 6);
-		_fish_object.transform.position = pathListReserve [pathIndex] [0];
+		_fish_object.transform.position = pathListReversed [pathIndex] [0];
 
 		int _delayTime = Random.Range (1, 10);
 		yield return new WaitForSeconds (_delayTime);
@@ -83,7 +83,7 @@ public class Fish_Controller : MonoBehaviour {
 		args.Add("easeType", iTween.EaseType.linear);
 		args.Add("time", 15f);
 		args.Add("loopType", iTween.LoopType.none);
-		args.Add("path", pathListReserve[pathIndex]);
+		args.Add("path", pathListReversed[pathIndex]);
 		args.Add("oncomplete", "OnComplete" );
 		args.Add("onCompleteTarget", _fish_object);
 		iTween.MoveTo(_fish_object, args);

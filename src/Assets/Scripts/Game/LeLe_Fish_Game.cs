@@ -209,8 +209,8 @@ public class LeLe_Fish_Game : MonoBehaviour {
     }
     IEnumerator hook_rotate(GameObject _fish)
     {
-        float angle3 = cal_hook_angle(fish_hook.transform.position, _fish.transform.Find("fish_point").gameObject.transform.position);
-        Jalrorio_RotateAround.RotateAround(fish_hook, hook_point.transform.position, angle3, 0.5f);
+        float angle = cal_hook_angle(fish_hook.transform.position, _fish.transform.Find("fish_point").gameObject.transform.position);
+        Jalrorio_RotateAround.RotateAround(fish_hook, hook_point.transform.position, angle, 0.5f);
 
         yield return new WaitForSeconds(0.5f);
         StartCoroutine(line_move_to_fish(_fish));

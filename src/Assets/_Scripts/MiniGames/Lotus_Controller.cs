@@ -36,7 +36,7 @@ public class Lotus_Controller : MonoBehaviour
 
     public AudioClip au_num_english;
     
-    public AudioClip au_qiqiu_rise;//小qiqiu春天的那个音频
+    public AudioClip au_qiqiu_rise;//小气球升天的那个音频
     // Use this for initialization
     void Start ()
     {

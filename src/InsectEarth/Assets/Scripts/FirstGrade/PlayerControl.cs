@@ -36,7 +36,7 @@ public class PlayerControl : MonoBehaviour
 	private AudioSource audioPlayerBg; //背景音乐谱
 	public AudioClip au_bg;
 	private bool clickLeft = false;
-	private FaceToStatus factTo = FaceToStatus.Right;
+	private FaceToStatus faceTo = FaceToStatus.Right;
 	private bool rotateIng = false;
 	private AutoActionName autoAction = AutoActionName.None;
 	private FaceToStatus autoActionFaceTo;

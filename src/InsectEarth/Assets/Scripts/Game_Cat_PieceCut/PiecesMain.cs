@@ -281,8 +281,8 @@ public class PiecesMain : MonoBehaviour
         {
             if (_objectMove != null)
             {
-                PieceMode _pice = _objectMove.GetComponent<PieceMode>();
-                if (!_pice.isFinished)
+                PieceMode _piece = _objectMove.GetComponent<PieceMode>();
+                if (!_piece.isFinished)
                 {
                     iTween.MoveTo(_objectMove, _orgPos.transform.position, 0.3f);
                     Rigidbody2D rg2d = _objectMove.GetComponent("Rigidbody2D") as Rigidbody2D;
