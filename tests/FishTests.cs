@@ -27,6 +27,7 @@ public class FishTests : GameTest
     public void ATappedFishIsHookedPulledUpDroppedInTheBucketAndShownOnItsCard()
     {
         Start("Fish_Scene");
+        Vector3 hookStart = Find("nums_fish_hook").position;
         Host.Tap("Crab");
         Assert.Equal("audio: fish_touched", Lines.Last());
         Assert.Equal("2", Playing("lele_fishing"));
@@ -37,6 +38,8 @@ public class FishTests : GameTest
         Assert.NotEqual(0, Find("nums_fish_hook").eulerAngles.z);
 
         Host.Wait(1);
+        Vector3 toFish = Find("Crab").Find("fish_point").position - hookStart;
+        Assert.Equal(Mathf.Atan2(toFish.x, -toFish.y) * Mathf.Rad2Deg, Find("nums_fish_hook").eulerAngles.z, 1); // turned all the way
         LineRenderer line = GameObject.Find("LineObject").GetComponent<LineRenderer>();
         Assert.Equal(Find("hook_point").position, line.positions[0]);
         Assert.True(Vector3.Distance(Find("nums_fish_hook").position, line.positions[1]) < 0.3f); // drawn a frame behind

@@ -47,7 +47,7 @@ public class Jalrorio_RotateAround : MonoBehaviour
             if (_aroundAngle > 0)
             {
                 _lerpAngle = Mathf.Lerp(0, _aroundAngle, (Time.time - _last_time) / _actionTime);
-                if (_aroundAngle == _lerpAngle)
+                if (_aroundAngle == _preAngle)
                 {
                     Destroy(_object.GetComponent<Jalrorio_RotateAround>());
                     return;
@@ -57,7 +57,7 @@ public class Jalrorio_RotateAround : MonoBehaviour
             else
             {
                 _lerpAngle = Mathf.Lerp(_aroundAngle, 0, (Time.time - _last_time) / _actionTime);
-                if (_lerpAngle == 0)
+                if (_preAngle == 0)
                 {
                     Destroy(_object.GetComponent<Jalrorio_RotateAround>());
                     return;
