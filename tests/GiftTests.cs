@@ -19,8 +19,11 @@ public class GiftTests : GameTest
     [Fact]
     public void TappedBalloonsBurstDropTheirGiftsAndShowTheirLettersInTurn()
     {
+        UnityEngine.Random.InitState(1); // the first balloon draws the left path, reversed
         Host.Start("Gift_Scene");
-        Host.Wait(8);
+        Host.Wait(1);
+        Assert.True(GameObject.Find("BalloonObject_1").transform.position == new Vector3(-5, 7, 0));
+        Host.Wait(7);
         Host.Tap("Balloon_1");
         Host.Wait(7);
 

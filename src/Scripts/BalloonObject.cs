@@ -136,7 +136,7 @@ public class BalloonObject : MonoBehaviour
 			_path1 = iTweenPath.GetPath ("balloon_path1");
 			break;
 		default :
-			_path1 = iTweenPath.GetPathReversed ("balloon_path2");
+			_path1 = iTweenPath.GetPathReversed ("balloon_path1");
 			break;
 		}
 
