@@ -17,9 +17,11 @@ public class FamilyAnimalsTests : GameTest
     [Fact]
     public void DraggingTwoAnimalsHomeShowsTheirCardsAndBringsTheNext()
     {
+        UnityEngine.Random.InitState(8);
         Host.Start("Family_Animals");
         Host.Wait(2);
         string first = Shown();
+        Assert.Equal("horse", first); // the last animal can come first too
         Assert.Equal(new[] { "audio: game_begin", "audio: bg", "audio: effect", "audio: " + first }, Lines.Skip(1));
 
         Host.Drag(first, first + "_1");

@@ -210,7 +210,7 @@ public class Family_Animals : MonoBehaviour
 
         SpriteRender = GameObject.Find("animal_card").GetComponent<SpriteRenderer>();
 
-        m_choose_id = Random.Range(DOG, HORSE);
+        m_choose_id = Random.Range(DOG, HORSE + 1);
         initAudio();
         StartCoroutine(game_start());
 
