@@ -4,13 +4,13 @@ using Xunit;
 
 public class FruitTests : GameTest
 {
-    // With seed 10 the carambola comes first, then the apple, then the rest in the game's order.
-    static readonly string[] order = { "carambola", "apple", "pear", "banana", "orange", "grape", "mango", "cherry",
-        "peach", "watermelon", "strawberry", "pineapple" };
+    // With seed 10 the apple, the game's first, comes first, then the rest in the game's order.
+    static readonly string[] order = { "apple", "pear", "banana", "orange", "grape", "mango", "cherry",
+        "peach", "watermelon", "strawberry", "pineapple", "carambola" };
 
-    static void StartSeeded()
+    static void StartSeeded(int seed = 10)
     {
-        UnityEngine.Random.InitState(10);
+        UnityEngine.Random.InitState(seed);
         Host.Start("Fruit_Scene");
         Host.Wait(1);
     }
@@ -39,20 +39,20 @@ public class FruitTests : GameTest
     public void AFruitDroppedAwayFromItsPlaceFallsAndCanBeDraggedAgain()
     {
         StartSeeded();
-        Host.Drag("carambola", "fruit_Card");
+        Host.Drag("apple", "fruit_Card");
         Host.Wait(2);
 
-        Assert.Equal(1, GameObject.Find("carambola").GetComponent<Rigidbody2D>().gravityScale);
+        Assert.Equal(1, GameObject.Find("apple").GetComponent<Rigidbody2D>().gravityScale);
         Assert.DoesNotContain("audio: au_matched", Lines);
-        Host.Drag("carambola", "carambola_1");
+        Host.Drag("apple", "apple_1");
         Host.Wait(2);
-        Assert.Contains("audio: english_carambola", Lines);
+        Assert.Contains("audio: english_apple", Lines);
     }
 
     [Fact]
     public void DraggingIntoTheLeftEdgeStopsThatMovesSidewaysPart()
     {
-        StartSeeded();
+        StartSeeded(6); // the carambola comes first, from the far right
         Host.Drag("carambola", "BoundLeft");
 
         Vector3 fruit = GameObject.Find("carambola").transform.position;
@@ -69,12 +69,21 @@ public class FruitTests : GameTest
         foreach (string fruit in order)
         {
             Host.Drag(fruit, fruit + "_1");
-            Host.Wait(7);
+            Host.Wait(2);
+            Assert.Equal(Vector3.one, GameObject.Find("fruit_Card").transform.localScale); // each card stays up as long
+            Host.Wait(5);
         }
         Host.Wait(6);
         Clear();
         Host.Tap(button);
 
         Assert.Equal(new[] { "scene: Loading", "scene: " + scene }, Lines.Where(l => l.StartsWith("scene:")));
+        if (scene == "Fruit_Scene") // the new game alone hears the left edge, not the one it replaced
+        {
+            Host.Wait(1);
+            Clear();
+            Host.Drag(order.Single(fruit => GameObject.Find(fruit) != null), "BoundLeft");
+            Assert.Single(Lines, "leftbound is ");
+        }
     }
 }

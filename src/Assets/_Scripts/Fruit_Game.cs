@@ -166,7 +166,7 @@ public class Fruit_Game : MonoBehaviour {
 		fruitCard = SpriteRender.sprite;
 		fruitCardObject = GameObject.Find("fruit_Card");
 		GameObject.Find("fruit_Card").transform.localScale = new Vector3(0f, 0f, 0f);
-		_chooseTmpNum = Random.Range(0,CARAMBOLA);
+		_chooseTmpNum = Random.Range(0,CARAMBOLA + 1);
 		initAudio();
 		initFruits();
 		PlayCustomAudioBg(au_bg, true);
@@ -174,6 +174,7 @@ public class Fruit_Game : MonoBehaviour {
 	void OnDestroy()
 	{
 		Messenger<int>.RemoveListener("fruit_matched", fruitMatch);
+		Messenger.RemoveListener("left_bound", leftBound);
 	}
 
 	private void startEffectAction()
@@ -806,7 +807,7 @@ public class Fruit_Game : MonoBehaviour {
 				PlayCustomAudio(chinese_watermelon,false);
 				yield return new WaitForSeconds(chinese_watermelon.length + timeOffset1/4);
 				PlayCustomAudio(english_watermelon,false);
-				yield return new WaitForSeconds(english_watermelon.length);
+				yield return new WaitForSeconds(english_watermelon.length + timeOffset);
 				break;
 			case STRAWBERRY:
 				PlayCustomAudio(chinese_strawberry,false);
