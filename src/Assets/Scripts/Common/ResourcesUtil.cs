@@ -5,7 +5,7 @@ public class ResourcesUtil{
         where T:Object
     {
         int index = path.LastIndexOf(".");
-        if (index != -1)
+        if (index > path.LastIndexOf("/"))
         {
             path = path.Remove(index);
         }
